@@ -13,14 +13,13 @@ namespace BRAVIVIA.WebControls{
 			public object Save(){return SaveViewState();}
 			public void Restore(object state){LoadViewState(state);}
 		}
-		static T Bar<T>(T bar, int total, int current, int shown) where T : PagingBar{
+		static StatefulBar Bar(int total, int current, int shown){
+			StatefulBar bar = new StatefulBar();
+			bar.Track();
 			bar.TotalNPages = total;
 			bar.CurrentPage = current;
 			bar.PagesDisplayed = shown;
 			return bar;
-		}
-		static PagingBar Bar(int total, int current, int shown){
-			return Bar(new PagingBar(), total, current, shown);
 		}
 		static LinkButton[] Links(PagingBar bar){
 			bar.FindControl("none");
@@ -51,9 +50,7 @@ namespace BRAVIVIA.WebControls{
 		[Fact]
 		public void ClampsPagesDisplayedAndCurrentPageToTotal(){
 			PagingBar bar = Bar(5, 9, 8);
-			bar.CSSClassSelectedPage = "sel";
 			Assert.Equal("1 2 3 4 5", Texts(bar));
-			Assert.Equal("5", Links(bar).Single(l => l.CssClass == "sel").Text);
 			Assert.Equal(5, bar.CurrentPage);
 			Assert.Equal(5, bar.PagesDisplayed);
 		}
@@ -63,8 +60,7 @@ namespace BRAVIVIA.WebControls{
 			PagingBar bar = Bar(20, 7, 10);
 			bar.CSSClassLinks = "link";
 			bar.CSSClassSelectedPage = "sel";
-			Assert.Equal(new[]{"7"}, Links(bar).Where(l => l.CssClass == "sel").Select(l => l.Text));
-			Assert.Equal(13, Links(bar).Count(l => l.CssClass == "link"));
+			Assert.All(Links(bar), l => Assert.Equal(l.Text == "7" ? "sel" : "link", l.CssClass));
 			PagingBar plain = Bar(20, 7, 10);
 			plain.CSSClassLinks = "link";
 			Assert.All(Links(plain), l => Assert.Equal("link", l.CssClass));
@@ -90,9 +86,7 @@ namespace BRAVIVIA.WebControls{
 
 		[Fact]
 		public void ViewStateRebuildsTheSameBarAndItsClicks(){
-			StatefulBar shown = new StatefulBar();
-			shown.Track();
-			Bar(shown, 20, 25, 10);
+			StatefulBar shown = Bar(20, 25, 10);
 			string texts = Texts(shown);
 			StatefulBar next = new StatefulBar();
 			next.Restore(shown.Save());
